@@ -157,7 +157,7 @@ public class LevelsUIManagerScript : MonoBehaviour
 	}
 	void LateUpdate()
 	{     
-		if (StateManager.gameState == GameState.RUNNING)
+		if (StateManager.gameState == GameState.PLAYING)
 		{
 			textHealth.GetComponent<Text>().text = statsmanagerscript.GetPlayerHealth().ToString();
 			textCoins.GetComponent<Text>().text = statsmanagerscript.GetPlayerCoins().ToString();
@@ -176,7 +176,7 @@ public class LevelsUIManagerScript : MonoBehaviour
 				zoneTANTO.Show();
 			}
 			
-			// A death seen while running switches to PAUSED first, so from the next frame the
+			// A death seen while playing switches to PAUSED first, so from the next frame the
 			// PAUSED branch keeps the panel refreshed.
 			if (statsmanagerscript.GetPlayerHealth() <= 0)
 			{
@@ -200,14 +200,14 @@ public class LevelsUIManagerScript : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		if (StateManager.gameState == GameState.RUNNING)
+		if (StateManager.gameState == GameState.PLAYING)
 		{
 			
 			if (IsBonusLevel==true)
 			{
 				soundmanagerscript.PlayTimerEffect();
 				// Time.deltaTime inside FixedUpdate gives the fixed step, so the countdown drops
-				// by one step per physics tick while the state is RUNNING.
+				// by one step per physics tick while the state is PLAYING.
 				BonusTimeOut -= Time.deltaTime;
 				// At zero the state turns to PAUSED, and LateUpdate then opens the results panel.
 				// The label is written again on the next line, so it shows the truncated remaining
@@ -245,7 +245,7 @@ public class LevelsUIManagerScript : MonoBehaviour
 					}
 					else
 					{
-						// On a bonus tutorial level the prompt shows on the first running tick,
+						// On a bonus tutorial level the prompt shows on the first playing tick,
 						// with no distance check.
 						TextTutorial_Shuriken.gameObject.SetActive(true);
 						Time.timeScale = 0;

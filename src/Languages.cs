@@ -1,0 +1,4 @@
+public enum Languages {
+	English = 0,
+	Turkish = 1
+}
