@@ -15,7 +15,13 @@ public static class Program
 		Host.Logged += Console.WriteLine;
 		Start();
 		string line;
-		while (!Host.quit && (line = Console.ReadLine()) != null) Console.Write(Execute(line));
+		while (!Host.quit && (line = Console.ReadLine()) != null) {
+			try {
+				Console.Write(Execute(line));
+			} catch (Exception e) when (e is FormatException || e is ArgumentException || e is NullReferenceException) {
+				Console.WriteLine("cannot read that command: " + e.Message);
+			}
+		}
 	}
 
 	public static void Start()
