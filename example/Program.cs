@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,10 +73,10 @@ public static class Program
 	static bool Call(GameObject go, string method, string argument)
 	{
 		foreach (var script in go.GetComponents<MonoBehaviour>()) {
-			var m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			var m = Host.Method(script, method);
 			if (m == null) continue;
 			var parameters = m.GetParameters();
-			Host.Call(script, method, parameters.Length == 0 ? new object[0] : new[] { Convert(argument, parameters[0].ParameterType) });
+			Host.Call(script, m, parameters.Length == 0 ? new object[0] : new[] { Convert(argument, parameters[0].ParameterType) });
 			return true;
 		}
 		return false;

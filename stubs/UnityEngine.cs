@@ -105,13 +105,23 @@ namespace UnityEngine
 		/// <summary>Calls a script's method by name, whatever its access; an exception is logged and play goes on.</summary>
 		public static void Call(MonoBehaviour mb, string method, params object[] args)
 		{
-			var m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null) return;
+			var m = Method(mb, method);
+			if (m != null) Call(mb, m, args);
+		}
+
+		public static void Call(MonoBehaviour mb, MethodInfo method, object[] args)
+		{
 			try {
-				m.Invoke(mb, args);
+				method.Invoke(mb, args);
 			} catch (TargetInvocationException e) {
-				LogException(mb, method, e.InnerException);
+				LogException(mb, method.Name, e.InnerException);
 			}
+		}
+
+		/// <summary>The script's method of that name, whatever its access, or null.</summary>
+		public static MethodInfo Method(MonoBehaviour mb, string method)
+		{
+			return mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		}
 
 		static void LogException(MonoBehaviour mb, string method, Exception e)
@@ -204,11 +214,7 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive(bool value) { active = value; }
 
-		public T GetComponent<T>() where T : class
-		{
-			foreach (var c in components) if (c is T t) return t;
-			return null;
-		}
+		public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
 
 		public Component GetComponent(Type type)
 		{
