@@ -75,9 +75,8 @@ public class AirNinjaScript : MonoBehaviour {
 			tChange = Time.time + Random.Range(.5f, 1.5f); //yeni random değerler 0.5 ile 1.5 saniye arasında
 		}
 		transform.Translate(new Vector3 (randomX,randomY, 0f) * moveSpeed * Time.deltaTime);
-		// The bounce test uses absolute x of ±4.1, while the clamp below keeps x within ±4.1 of
-		// the player.
-		if (transform.position.x >= maxX || transform.position.x <= minX)
+		// The bounce test and the clamp below both keep x within ±4.1 of the player.
+		if (transform.position.x >= player.transform.position.x + maxX || transform.position.x <= player.transform.position.x + minX)
 		{
 			randomX = -randomX;
 		}       
@@ -124,7 +123,7 @@ public class AirNinjaScript : MonoBehaviour {
 	}
 
 	public void FindPlayerAndThrowWeapon() {
-		if (transform.position.x >= player.transform.position.x) {
+		if (transform.position.x <= player.transform.position.x) {
 			transform.rotation = Quaternion.identity;
 			transform.Rotate (Vector3.up * 180);
 		} else {

@@ -130,8 +130,8 @@ public class LevelsUIManagerScript : MonoBehaviour
 	}
 
 	public void UpdateSlider(){
-		slider.value = statsmanagerscript.GetPlayerHealth();
 		slider.maxValue = statsmanagerscript.GetPlayerMaxHealth();
+		slider.value = statsmanagerscript.GetPlayerHealth();
 		
 		// Integer thirds of the max. With maxValue 100, twoThirdth is 66 and thirdth is 33: health
 		// 67 and above shows green, 34 to 66 yellow, 33 and below red.

@@ -105,7 +105,7 @@ public class MenuUIManager : MonoBehaviour
         }
     }
 
-	void FixedUpdate()
+	void Update()
 	{
 		OnBackButtonPressed ();
 	}
@@ -208,7 +208,7 @@ public class MenuUIManager : MonoBehaviour
                 // it.
                 GameObject.Find("_UIMenuCanvas/PanelShopDojo/ButtonRemoveAds").GetComponent<Button>().interactable = false;
             }
-			GameObject.Find("_UIMenuCanvas/PanelShopDojo/ButtonRestorePurchases").gameObject.SetActive(false);
+			PanelShopDojo.transform.Find("ButtonRestorePurchases").gameObject.SetActive(false);
         }
         else if (PanelName == "PanelFreebies")
         {

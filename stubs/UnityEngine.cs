@@ -303,6 +303,9 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A direct child by name, active or not.</summary>
+		public Transform Find(string name) { return children.Find(c => c.gameObject.name == name); }
+
 		public void Rotate(Vector3 eulers) { rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 
 		/// <summary>Moves in the object's own space, as Unity does by default.</summary>

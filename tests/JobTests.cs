@@ -146,6 +146,10 @@ public class JobTests
 		Assert.Equal("trigger", Anim("PanelDialogBox", "showDialogBox"));
 		Do("key Escape", "run 1");
 		Assert.Equal("trigger", Anim("PanelDialogBox", "HidePanel"));
+		// Back from a level that left time stopped: no physics step runs, and Escape still counts.
+		Load("MainScreen", () => Time.timeScale = 0);
+		Do("key Escape", "run 1");
+		Assert.True(Active("PanelDialogBox"));
 	}
 
 	[Fact]
@@ -447,8 +451,15 @@ public class JobTests
 		Assert.Equal(1, AirNinjaFacingW());
 		Obj("Player").transform.position = new Vector3(9, 0, 0);
 		Do("run 100");
-		Assert.True(AirNinjaFacingW() < 0.001f);
 		Assert.InRange(Obj("AirNinja").transform.position.x, 9 - 4.1f, 9 + 4.1f);
+		Obj("AirNinja").transform.position = new Vector3(5, -1, 0);
+		Do("run 1");
+		Assert.True(AirNinjaFacingW() < 0.001f);
+		// Right of the player and away from x = 0, the ninja drifts instead of turning back every step.
+		Obj("AirNinja").transform.position = new Vector3(13, -1, 0);
+		var xs = new List<float>();
+		for (int i = 0; i < 50; i++) { Do("run 1"); xs.Add(Obj("AirNinja").transform.position.x); }
+		Assert.InRange(Enumerable.Range(2, 48).Count(i => (xs[i] - xs[i - 1]) * (xs[i - 1] - xs[i - 2]) < 0), 0, 10);
 		Obj("Player").transform.position = new Vector3(30, 0, 0);
 		Do("call AirNinja FindPlayerAndThrowWeapon");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("shuriken"));
