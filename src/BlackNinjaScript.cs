@@ -11,12 +11,12 @@ public class BlackNinjaScript : MonoBehaviour {
 	private float nextActionTime;
 	public int blackNinjaHealth = 3;
 	[SerializeField]public int shurikenCountToThrow = 1;
-	private Animator animatorWhiteNinja;
+	private Animator animatorBlackNinja;
 	private GameObject blackNinjaShuriken;
 
 	// Use this for initialization
 	void Start () {
-		animatorWhiteNinja = gameObject.GetComponent<Animator>();
+		animatorBlackNinja = gameObject.GetComponent<Animator>();
 		player = GameObject.Find(GameManager.Instance.GetPlayerName());
 		blackNinjaShuriken = (GameObject)Instantiate (Resources.Load ("WeaponShuriken"), new Vector3 (transform.position.x, transform.position.y + 1.5f, transform.position.z), Quaternion.identity);
 		blackNinjaShuriken.GetComponent<WeaponShurikenScript> ().enabled = false;
@@ -54,7 +54,7 @@ public class BlackNinjaScript : MonoBehaviour {
 
 	IEnumerator ThrowWeapon(int weaponCount, float weaponThrowInterval) {
 		if (Mathf.Abs (player.transform.position.x - this.transform.position.x) <= 8f) {
-			animatorWhiteNinja.SetInteger ("State", 1);
+			animatorBlackNinja.SetInteger ("State", 1);
 			for (int i = 0; i < shurikenCountToThrow; i++) {
 				// Spawns 1.7 above this ninja, higher than the air ninja's 1.5.
 				Vector3 positionOfShuriken = new Vector3 (this.transform.position.x, this.transform.position.y + 1.7f, this.transform.position.z);
@@ -64,7 +64,7 @@ public class BlackNinjaScript : MonoBehaviour {
 				blackNinjaShuriken.GetComponent<WeaponShurikenScript> ().ThrowShuriken(player.transform.position);
 				yield return new WaitForSeconds (weaponThrowInterval);
 			}
-			animatorWhiteNinja.SetInteger ("State", 0);
+			animatorBlackNinja.SetInteger ("State", 0);
 		}
 	}
 }
