@@ -31,7 +31,7 @@ public class GameManager : MonoBehaviour {
 	void Start()
 	{
 		// Stops the mobile screen dimming during play.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	//player name set get

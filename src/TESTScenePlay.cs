@@ -18,7 +18,7 @@ public class TESTScenePlay : MonoBehaviour {
 	public void OnTestPlayScene() {
 		if (dropdownScenes.value.ToString() != string.Empty) {
 			// Dropdown value is zero-based, so index 0 loads "Level-1" and 49 loads "Level-50".
-			SceneManager.LoadScene ("Level-" + (dropdownScenes.value + 1) + "");
+			SceneManager.LoadScene ("Level-" + (dropdownScenes.value + 1));
 		}
 
 	}
