@@ -1,5 +1,5 @@
-// One test for each job in JOBS.md, then the rules and branches they rest on, all through the
-// example's scenes and commands. The stand-in keeps static state, so the tests run one at a time.
+// One test for each job the scripts offer, then the rules and branches they rest on, all through
+// the example's scenes and commands. The stand-in keeps static state, so the tests run one at a time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,9 +10,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
-	static JobTests() { Program.Start(); }
+	static GameTests() { Program.Start(); }
 
 	/// <summary>Clears PlayerPrefs and the log, runs setup, then loads the scene and runs its first frame.</summary>
 	static void Load(string scene, Action setup = null)
@@ -48,7 +48,7 @@ public class JobTests
 	static StatsManagerScript Stats { get { return Obj("_StatsManager").GetComponent<StatsManagerScript>(); } }
 
 	[Fact]
-	public void Job01_IntroLabelsInSavedLanguageAndSkipLoadsMenu()
+	public void IntroLabelsInSavedLanguageAndSkipLoadsMenu()
 	{
 		Load("IntroStory", () => PlayerPrefs.SetInt("lng", 1));
 		Assert.Equal("GEÇ", Text("ButtonTextSkip"));
@@ -58,7 +58,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_MenuStartFollowsSavedSettings()
+	public void MenuStartFollowsSavedSettings()
 	{
 		Load("MainScreen", () => {
 			Program.Execute("call _SoundManager PlayGameMusic");
@@ -87,7 +87,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_LanguageChoiceIsSavedAndRelabels()
+	public void LanguageChoiceIsSavedAndRelabels()
 	{
 		Load("MainScreen");
 		Do("call _MenuUIManager SelectLanguageCommand 1");
@@ -97,7 +97,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_PanelsOpenWithTriggerAndBackRelabels()
+	public void PanelsOpenWithTriggerAndBackRelabels()
 	{
 		Load("MainScreen");
 		Do("call _MenuUIManager ShowPanel PanelOptions");
@@ -126,7 +126,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_ExitDialogOpensClosesAndQuits()
+	public void ExitDialogOpensClosesAndQuits()
 	{
 		Load("MainScreen");
 		Do("call _MenuUIManager ExitGame");
@@ -153,7 +153,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_NewCareerKeepsLanguageAndPurchasesOnly()
+	public void NewCareerKeepsLanguageAndPurchasesOnly()
 	{
 		Load("MainScreen", () => {
 			foreach (var key in new[] { "lng", "RemoveAds", "ShadowSkinPurchased" }) PlayerPrefs.SetInt(key, 1);
@@ -172,7 +172,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_SoundSettingsAreSavedAndFollowed()
+	public void SoundSettingsAreSavedAndFollowed()
 	{
 		Load("MainScreen");
 		Do("set ToggleMusicOnOff false", "call _MenuUIManager MusicOnOff ToggleMusicOnOff");
@@ -190,7 +190,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_FreeCoinsOnlineAddCoinsAndOpenPage()
+	public void FreeCoinsOnlineAddCoinsAndOpenPage()
 	{
 		Load("MainScreen");
 		Do("call _MenuUIManager HideReklamPanelOpenStoreLink PanelReklam", "call _MenuUIManager OnShareToTwitter sharp blades");
@@ -215,7 +215,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_LinksOpenTheirPages()
+	public void LinksOpenTheirPages()
 	{
 		Load("MainScreen");
 		Do("call _MenuUIManager OnButtonYoutubeClick");
@@ -223,7 +223,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_PlayShowsLoadingAndLoadsNextLevel()
+	public void PlayShowsLoadingAndLoadsNextLevel()
 	{
 		Load("MainScreen", () => PlayerPrefs.SetString("lastLevelName", "Level-3"));
 		Host.Call(Obj("_MenuUIManager").GetComponent<MenuUIManager>(), "GotoLevel");
@@ -233,7 +233,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_LevelStartAfterALossOnABonusLevel()
+	public void LevelStartAfterALossOnABonusLevel()
 	{
 		Load("Level-5", () => PlayerPrefs.SetInt("PlayerHealth", 0));
 		Assert.Equal(10, Stats.GetPlayerHealth());
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_HudFollowsStatsWhilePlaying()
+	public void HudFollowsStatsWhilePlaying()
 	{
 		Playing("Level-2");
 		PlayerPrefs.SetInt("PlayerCoins", 300);
@@ -276,7 +276,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_KillZoneHurtsAndPutsPlayerBack()
+	public void KillZoneHurtsAndPutsPlayerBack()
 	{
 		Playing("Level-2");
 		Do("call KillZone OnCollisionEnter2D Player");
@@ -301,7 +301,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_BonusTimerCountsDownToResults()
+	public void BonusTimerCountsDownToResults()
 	{
 		Playing("Level-5", () => PlayerPrefs.SetInt("PlayerCoins", 42));
 		Do("run 60");
@@ -314,7 +314,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_TutorialPromptStopsTimeNearAShuriken()
+	public void TutorialPromptStopsTimeNearAShuriken()
 	{
 		Playing("Level-1");
 		Do("call AirNinja FindPlayerAndThrowWeapon", "run 60");
@@ -327,7 +327,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_WinResultsSaveLevelAndShowOneAd()
+	public void WinResultsSaveLevelAndShowOneAd()
 	{
 		Playing("Level-3");
 		Do("call _LevelsUIManager PauseTheGameAndStats");
@@ -362,7 +362,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_ContinueWithCoinsPaysAndLoadsNextLevel()
+	public void ContinueWithCoinsPaysAndLoadsNextLevel()
 	{
 		Playing("Level-3", () => PlayerPrefs.SetInt("PlayerCoins", 50000));
 		Do("call _LevelsUIManager PanelPauseAndStats_Commands ButtonContinueWithCoins");
@@ -390,7 +390,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_PauseDialogPausesAndResumes()
+	public void PauseDialogPausesAndResumes()
 	{
 		Playing("Level-2");
 		Do("call _PanelPauseUIController OnPauseTheGame");
@@ -425,7 +425,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_AirNinjaDriftsFacesAndThrows()
+	public void AirNinjaDriftsFacesAndThrows()
 	{
 		Playing("Level-2");
 		Do("call AirNinja UpdateHealth -1");
@@ -468,7 +468,7 @@ public class JobTests
 	static float AirNinjaFacingW() { return Math.Abs(Obj("AirNinja").transform.rotation.w); }
 
 	[Fact]
-	public void Job20_BlackNinjaFacesAndThrowsWhilePlaying()
+	public void BlackNinjaFacesAndThrowsWhilePlaying()
 	{
 		Load("Level-2");
 		Do("call BlackNinja FindPlayerAndThrowWeapon", "call BlackNinja UpdateHealth -1");
@@ -481,7 +481,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job21_ShurikenFliesTowardWherePlayerWas()
+	public void ShurikenFliesTowardWherePlayerWas()
 	{
 		Playing("Level-2");
 		Do("call BlackNinja FindPlayerAndThrowWeapon");
@@ -494,7 +494,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job22_HitEffectsShowSplashAndSparks()
+	public void HitEffectsShowSplashAndSparks()
 	{
 		Playing("Level-2");
 		Obj("Player").transform.position = new Vector3(2, 1, 0);
@@ -507,7 +507,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job23_CameraStaysOneUnitAheadOfPlayer()
+	public void CameraStaysOneUnitAheadOfPlayer()
 	{
 		Load("Level-2");
 		Obj("Player").transform.position = new Vector3(7, 2, 0);
@@ -516,14 +516,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job24_FlagCirclesTakeTheLevelFlag()
+	public void FlagCirclesTakeTheLevelFlag()
 	{
 		Load("Level-7");
 		Assert.Equal("flag-7", Obj("FlagCircle").GetComponent<SpriteRenderer>().sprite.name);
 	}
 
 	[Fact]
-	public void Job25_AnimationEvents()
+	public void AnimationEvents()
 	{
 		Load("Level-2");
 		Do("call Player PlayerSlashing");
@@ -544,7 +544,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job26_TestSceneChoosesALevel()
+	public void TestSceneChoosesALevel()
 	{
 		Load("TESTScene");
 		var options = Obj("DropdownScenes").GetComponent<Dropdown>().options;
@@ -554,7 +554,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job27_OneGameManagerSurvivesLoads()
+	public void OneGameManagerSurvivesLoads()
 	{
 		Load("MainScreen");
 		var manager = GameManager.Instance;
